@@ -1,0 +1,8 @@
+using UnityEngine;
+[System.Serializable]
+public class Checkpoints_Source : MonoBehaviour{
+		public Transform[] checkpointsArray; // get the array of checkpoints
+	
+	public void Main () {
+	}
+}
