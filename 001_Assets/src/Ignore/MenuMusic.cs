@@ -9,6 +9,7 @@ public class MenuMusic : MonoBehaviour {
 	}
 
 	public virtual void Awake() {
+		this.soundData = GameObject.FindWithTag("MenuMusic");
 		if (this.soundData != null) {
 			Destroy(this.transform.gameObject);
 		} else {
