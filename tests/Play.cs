@@ -20,6 +20,14 @@ public abstract class Play
 		LocalPlayerData.vetPlayers = new GameObject[6];
 	}
 
+	// Como o exemplo: as cenas registadas e o jogo a começar no MainMenu.
+	protected static void StartGame()
+	{
+		Scenes.Register();
+		Application.LoadLevel("MainMenu");
+		Frames(2);
+	}
+
 	protected static void Frames(int n)
 	{
 		for (int i = 0; i < n; i++) Engine.Frame();
