@@ -48,6 +48,18 @@ public class MenuTest : Play
 	}
 
 	[Fact]
+	public void CharacterSelectionSetsTheCharacterAndLoadsTheUnlockedTrack()
+	{
+		Race("Fácil", "Alfa");
+		Assert.Equal(1, LocalPlayerData.chId);
+		Assert.Equal("Level_01", Application.loadedLevelName);
+		PlayerPrefs.SetInt("level", 3);
+		Race("Fácil", "Porkly");
+		Assert.Equal(4, LocalPlayerData.chId);
+		Assert.Equal("Level_03", Application.loadedLevelName);
+	}
+
+	[Fact]
 	public void WebsiteButtonOpensTheSite()
 	{
 		StartGame();

@@ -28,6 +28,39 @@ public abstract class Play
 		Frames(2);
 	}
 
+	// Do menu à corrida: Jogar, a dificuldade e a personagem, como o jogador.
+	protected static void Race(string difficulty = "Médio", string character = "Mike")
+	{
+		StartGame();
+		Click("Jogar!");
+		Click(difficulty);
+		Click(character);
+	}
+
+	protected static void Go() { Seconds(3.2f); }
+
+	protected static GameObject Kart { get { return LocalPlayerData.vetPlayers[LocalPlayerData.chId]; } }
+	protected static Player Driver { get { return Kart.GetComponent<Player>(); } }
+	protected static Largada Largada { get { return GameObject.FindWithTag("GameController").GetComponent<Largada>(); } }
+
+	// Leva o kart ao checkpoint i e deixa o trigger acontecer.
+	protected static void Pass(GameObject kart, params int[] checkpoints)
+	{
+		Transform[] gates = GameObject.FindWithTag("Checkpoints_Source").GetComponent<Checkpoints_Source>().checkpointsArray;
+		foreach (int i in checkpoints)
+		{
+			kart.transform.position = gates[i].position;
+			Frames(1);
+		}
+	}
+
+	protected static void Laps(GameObject kart, int laps)
+	{
+		for (int i = 0; i < laps; i++) Pass(kart, 0, 1, 2, 3);
+		Pass(kart, 0);
+		Frames(2);
+	}
+
 	protected static void Frames(int n)
 	{
 		for (int i = 0; i < n; i++) Engine.Frame();
