@@ -10,9 +10,8 @@ public class DifficultyTest : Play
 	[InlineData("Muito Difícil", 4)]
 	public void EachChoiceSetsTheDifficultyAndLoadsCharacterSelection(string choice, int difficulty)
 	{
-		Engine.scenes["CharacterSelection"] = () => { };
-		new GameObject("DifficultySelection").AddComponent<DifficultySelection>();
-		Frames(1);
+		StartGame();
+		Click("Jogar!");
 		Assert.True(Shows("Escolha a Dificuldade"));
 		Click(choice);
 		Assert.Equal(difficulty, LocalPlayerData.difficulty);
@@ -22,9 +21,9 @@ public class DifficultyTest : Play
 	[Fact]
 	public void TextsFollowTheLanguage()
 	{
-		new GameObject("DifficultySelection").AddComponent<DifficultySelection>();
 		LocalPlayerData.lingua = 0;
-		Frames(1);
+		StartGame();
+		Click("Play!");
 		Assert.True(Shows("Select Difficulty"));
 		Assert.True(Shows("Very Hard"));
 	}

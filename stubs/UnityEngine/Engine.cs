@@ -89,7 +89,7 @@ namespace UnityEngine
 
 		static List<MonoBehaviour> Behaviours()
 		{
-			return Live().SelectMany(go => go.components.OfType<MonoBehaviour>()).Where(b => b.enabled).ToList();
+			return Live().SelectMany(go => go.components.OfType<MonoBehaviour>()).ToList();
 		}
 
 		internal static void Remove(Object obj)
@@ -224,6 +224,5 @@ namespace UnityEngine
 	{
 		static readonly System.Random random = new System.Random();
 		public static int Range(int min, int max) { return max > min ? random.Next(min, max) : min; }
-		public static float Range(float min, float max) { return min + (float)random.NextDouble() * (max - min); }
 	}
 }

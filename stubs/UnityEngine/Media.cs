@@ -9,8 +9,8 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float pitch = 1;
-		public bool isPlaying;
-		public void Play() { isPlaying = true; }
+		// Não há som aqui.
+		public void Play() { }
 	}
 
 	public class AnimationState

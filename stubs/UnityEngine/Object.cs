@@ -31,8 +31,6 @@ namespace UnityEngine
 
 		public override int GetHashCode() { return base.GetHashCode(); }
 
-		public override string ToString() { return name; }
-
 		public static void Destroy(Object obj) { Destroy(obj, 0); }
 
 		public static void Destroy(Object obj, float t)
@@ -46,20 +44,16 @@ namespace UnityEngine
 			go.kept = true;
 		}
 
-		public static Object Instantiate(Object original) { return Copy(original, null, Quaternion.identity); }
-
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Copy(original, position, rotation); }
-
 		// Copia o GameObject inteiro (componentes e filhos), coloca-o e corre o Awake.
-		static Object Copy(Object original, Vector3? position, Quaternion rotation)
+		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
 			if (IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
 			GameObject source = original as GameObject ?? ((Component)original).gameObject;
 			var map = new Dictionary<object, object>();
 			GameObject root = CopyTree(source, map);
 			root.name = source.name + "(Clone)";
-			root.transform.localPosition = position ?? source.transform.position;
-			root.transform.localRotation = position.HasValue ? rotation : source.transform.rotation;
+			root.transform.localPosition = position;
+			root.transform.localRotation = rotation;
 			foreach (object c in map.Values)
 				if (c is Component) Remap(c, map);
 			root.Wake();
@@ -113,8 +107,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		internal List<Component> components = new List<Component>();
 		internal bool kept, asset, active = true;
-
-		public GameObject() : this("New Game Object") { }
 
 		public GameObject(string name)
 		{
