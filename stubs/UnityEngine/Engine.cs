@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.ExceptionServices;
 
 namespace UnityEngine
 {
@@ -71,7 +70,7 @@ namespace UnityEngine
 		// Para os testes: uma cena vazia, sem prefabs, registos nem preferências.
 		internal static void Reset()
 		{
-			objects.Clear();
+			foreach (GameObject go in objects.ToArray()) Remove(go);
 			destroys.Clear();
 			routines.Clear();
 			calls.Clear();
