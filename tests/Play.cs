@@ -71,7 +71,8 @@ public abstract class Play
 	// Clica como o jogador: o botão responde no frame seguinte.
 	protected static void Click(string text)
 	{
-		Engine.Click(text);
+		string line = Engine.screen.First(s => s.StartsWith("[") && s.EndsWith("] " + text));
+		Engine.Click(int.Parse(line.Substring(1, line.IndexOf(']') - 1)));
 		Frames(2);
 	}
 

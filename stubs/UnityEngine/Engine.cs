@@ -54,11 +54,6 @@ namespace UnityEngine
 
 		public static IList<string> screen { get { return GUI.shown; } }
 		public static void Click(int button) { GUI.click = button; }
-		public static void Click(string text)
-		{
-			string line = GUI.shown.First(s => s.StartsWith("[") && s.EndsWith("] " + text));
-			GUI.click = int.Parse(line.Substring(1, line.IndexOf(']') - 1));
-		}
 		public static void Press(string name) { Input.down.Add(name); }
 		public static void Hold(string axis, float value) { Input.axes[axis] = value; }
 
