@@ -220,13 +220,25 @@ public class KartTest : Play
 	{
 		Race();
 		Place(Kart, 0, 0);
-		Place(Ai(1), 0, 4);
+		Place(Ai(1), 0, 20);
 		Give(Kart, _powerUpType.Forward, Driver.forwardPowerUpsPrefabs[0]);
 		Engine.Press("Jump");
 		Seconds(0.5f);
 		Assert.Null(GameObject.Find("Missil(Clone)"));
 		Assert.True(Ai(1).GetComponent<Player>().stunned);
 		Assert.NotNull(GameObject.Find("Explosao(Clone)"));
+
+		// O escudo leva o míssil: o kart não fica atordoado.
+		Place(Kart, 20, 0);
+		Place(Ai(3), 20, 20);
+		Give(Ai(3), _powerUpType.Defense, null);
+		Frames(1);
+		Give(Kart, _powerUpType.Forward, Driver.forwardPowerUpsPrefabs[0]);
+		Engine.Press("Jump");
+		Seconds(0.5f);
+		Assert.Null(GameObject.Find("Missil(Clone)"));
+		Assert.False(Ai(3).GetComponent<Player>().defenseOn);
+		Assert.False(Ai(3).GetComponent<Player>().stunned);
 
 		Transform wall = GameObject.FindWithTag("Parede").transform;
 		Kart.transform.position = wall.position + new Vector3(-6, -1, 0);

@@ -18,18 +18,21 @@ public class Missil : MonoBehaviour
 
 			//caso o object à frente do missil seja plyer, assumimos stun time e instacia particulas de impacto.
 			if (hit.transform.tag == "Player") {
-				hit.transform.GetComponent<LocalPlayer> ().Explode (1);
+				if (Type != _Type.Parede) hit.transform.GetComponent<LocalPlayer> ().Explode (1);
 				Instantiate (explosionParticles, transform.position, transform.rotation);
+				Destroy(this.transform.gameObject);
 			}
 
 			if (hit.transform.tag == "Enemy") {
-				hit.transform.GetComponent<carIA2> ().Explode (1);
+				if (Type != _Type.Parede) hit.transform.GetComponent<carIA2> ().Explode (1);
 				Instantiate (explosionParticles, transform.position, transform.rotation);
+				Destroy(this.transform.gameObject);
 			}
 
 			if (hit.transform.tag == "Parede") {
 				// missil explode ao atingir paredes
 				Instantiate (explosionParticles, transform.position, transform.rotation);
+				Destroy(this.transform.gameObject);
 			}
 		}
 
@@ -37,7 +40,7 @@ public class Missil : MonoBehaviour
 		Debug.DrawRay(transform.position, transform.forward * 1, Color.green);
 		moveDirection = transform.TransformDirection(Vector3.forward);
 		CharacterController controller = GetComponent<CharacterController>();
-		controller.SimpleMove(moveDirection * Time.deltaTime * speed);
+		controller.SimpleMove(moveDirection * speed);
 	}
 
 	void  OnTriggerEnter(Collider other) {
