@@ -66,6 +66,4 @@ public class Checkpoints : MonoBehaviour{
 	 			} 
 		}
 	} 
-	public void Main () {
-	}
 }

@@ -3,6 +3,4 @@ using UnityEngine;
 public class Checkpoints_Source : MonoBehaviour{
 		public Transform[] checkpointsArray; // get the array of checkpoints
 	
-	public void Main () {
-	}
 }

@@ -143,6 +143,4 @@ public class Largada : MonoBehaviour{
 			}
 		}
 	}
-	public void Main () {
-	}
 }

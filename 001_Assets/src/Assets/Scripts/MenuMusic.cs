@@ -4,9 +4,6 @@ using System;
 public class MenuMusic : MonoBehaviour {
 
 	public GameObject soundData;
-	public MenuMusic() {
-		return;
-	}
 
 	public virtual void Awake() {
 		this.soundData = GameObject.FindWithTag("MenuMusic");
@@ -16,14 +13,8 @@ public class MenuMusic : MonoBehaviour {
 			this.transform.gameObject.tag = "MenuMusic";
 		}
 		DontDestroyOnLoad(this.transform.gameObject);
-		return;
 	}
 
 	public virtual void Update() {
-		return;
-	}
-
-	public virtual void Main() {
-		return;
 	}
 }

@@ -11,12 +11,10 @@ public class PowerUpsGUI : MonoBehaviour {
 	public Rect powerUpRect;
 	public PowerUpsGUI() {
 		this.textureRect = new Rect(40, 40, 128, 128);
-		return;
 	}
 
 	public virtual void Start() {
 		this.powerUpRect = new Rect(0, 0, Screen.width / 5, Screen.height / 5);
-		return;
 	}
 
 	public virtual void OnGUI() {
@@ -31,21 +29,14 @@ public class PowerUpsGUI : MonoBehaviour {
 			GUILayout.EndVertical();
 			GUILayout.EndArea();
 		}
-		return;
 	}
 
 	public virtual void Show(Texture2D tx) {
 		this.showPowerUp = true;
 		this.textureToDisplay = tx;
-		return;
 	}
 
 	public virtual void Hide() {
 		this.showPowerUp = false;
-		return;
-	}
-
-	public virtual void Main() {
-		return;
 	}
 }
