@@ -6,7 +6,7 @@ public class Missil : MonoBehaviour
 	public Transform explosionParticles;
 	public _Type Type; // Enum do type de misil
 	public float speed = 50;
-	public Vector3 moveDirection = new Vector3(0, 0, 1);
+	public Vector3 moveDirection = Vector3.forward;
 	void  Update(){
 		RaycastHit hit;
 		if (Physics.Raycast(transform.position, transform.forward, out hit, 1)) {

@@ -501,9 +501,9 @@ public class carIA2 : MonoBehaviour
 				playerController.shotsLeft--;
 			}
 			//instância o powerUp
-			Transform newPowerUp = Instantiate(playerController.powerUpPrefab,//prefab
+			Instantiate(playerController.powerUpPrefab,//prefab
 			                      				transform.position+(transform.forward*2),//frente
-			                            		transform.rotation) as Transform;
+			                            		transform.rotation);
 
 		} else {
 			//remove o powerup actual

@@ -11,8 +11,7 @@ public class EndScreen : MonoBehaviour{
 	public void Awake(){
 	
 		largada = (Largada)GameObject.FindWithTag("GameController").GetComponent(typeof(Largada));
-		GameObject gController = GameObject.FindWithTag("Rank"); //removing rank gameobject
-		Destroy(gController);				
+		Destroy(GameObject.FindWithTag("Rank")); //removing rank gameobject
 	}
 	
 	public void OnGUI () {
@@ -146,7 +145,5 @@ public class EndScreen : MonoBehaviour{
 			LocalPlayerData.CompleteLevel ();
 		}
 
-	}
-	public void Main () {
 	}
 }

@@ -31,7 +31,7 @@ public class LocalPlayer : MonoBehaviour
 		pwGUI = GameObject.FindWithTag("PowerUpGUI");
 		player = GetComponent<Player>();
 		player.chId = LocalPlayerData.chId;		
-		player.char_Mesh_1 = Instantiate(LocalPlayerData.vetModels[player.chId] as Transform, new Vector3(transform.position.x, transform.position.y-0.25f, transform.position.z), transform.rotation) as Transform;
+		player.char_Mesh_1 = Instantiate(LocalPlayerData.vetModels[player.chId], new Vector3(transform.position.x, transform.position.y-0.25f, transform.position.z), transform.rotation) as Transform;
 		player.char_Mesh_1.parent = transform;
 
 		foreach(Transform t in transform)
@@ -73,7 +73,7 @@ public class LocalPlayer : MonoBehaviour
 				
 				StartCoroutine(PowerUpUseAnimation(true));
 
-				Transform newMissil = Instantiate(player.powerUpPrefab, transform.position + transform.forward*2, transform.rotation) as Transform;
+				Instantiate(player.powerUpPrefab, transform.position + transform.forward*2, transform.rotation);
 
 				StartCoroutine(PowerUpUseAnimation(true));
 			} else {
@@ -128,11 +128,11 @@ public class LocalPlayer : MonoBehaviour
 				Destroy(player.activeDefenseTransform.gameObject);
 				if(player.defenseType == 0)
 				{
-					Transform t = Instantiate (LocalPlayerData.vetModels[11] as Transform, transform.position, transform.rotation) as Transform;
+					Transform t = Instantiate (LocalPlayerData.vetModels[11], transform.position, transform.rotation) as Transform;
 					t.parent = transform;
 				} else if(player.defenseType == 1)
 				{
-					Transform t = Instantiate (LocalPlayerData.vetModels[13] as Transform, transform.position, transform.rotation) as Transform;
+					Transform t = Instantiate (LocalPlayerData.vetModels[13], transform.position, transform.rotation) as Transform;
 					t.parent = transform;
 				}
 				player.defenseType = -1;
@@ -248,7 +248,7 @@ public class LocalPlayer : MonoBehaviour
 		Debug.DrawRay(transform.position, -transform.forward * 1, Color.red);
 		
 		//gravidade sem pulo		
-		moveDirection = new Vector3(0, 0, 1);
+		moveDirection = Vector3.forward;
 		moveDirection = transform.TransformDirection(moveDirection);
 		moveDirection *= player.speed;
 		moveDirection.y -= player.gravity * Time.deltaTime;
@@ -419,12 +419,12 @@ public class LocalPlayer : MonoBehaviour
 			Destroy(player.activeDefenseTransform.gameObject);
 			if(player.defenseType == 0)
 			{
-				Transform t = Instantiate (LocalPlayerData.vetModels[11] as Transform, transform.position, transform.rotation) as Transform;
+				Transform t = Instantiate (LocalPlayerData.vetModels[11], transform.position, transform.rotation) as Transform;
 				t.parent = transform;
 			}
 			else if(player.defenseType == 1)
 			{
-				Transform t = Instantiate (LocalPlayerData.vetModels[13] as Transform, transform.position, transform.rotation) as Transform;
+				Transform t = Instantiate (LocalPlayerData.vetModels[13], transform.position, transform.rotation) as Transform;
 				t.parent = transform;
 			}
 		}
