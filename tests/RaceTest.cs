@@ -35,6 +35,9 @@ public class RaceTest : Play
 		Seconds(2);
 		Assert.Equal("Volta: 1/3", GameObject.Find("Voltas").GetComponent<GUIText>().text);
 		Assert.Equal("00:02", GameObject.Find("Tempo").GetComponent<GUIText>().text);
+		Largada.raceTime = 59.6f;
+		Frames(1);
+		Assert.Equal("01:00", GameObject.Find("Tempo").GetComponent<GUIText>().text);
 	}
 
 	[Fact]

@@ -59,8 +59,8 @@ public class Largada : MonoBehaviour{
 
 	tempoTextObj.text = LocalPlayerData.lingua!=1? "Time" :"Tempo";
 	if(raceStarted) raceTime += Time.deltaTime;
-	float minutes = Mathf.Floor(raceTime / 60 );
-	float seconds = raceTime % 60 ;
+	float minutes = Mathf.Floor(Mathf.Round(raceTime) / 60 );
+	float seconds = Mathf.Round(raceTime) % 60 ;
 	
 	
 	//TIMER	
