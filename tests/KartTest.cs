@@ -177,6 +177,23 @@ public class KartTest : Play
 	}
 
 	[Fact]
+	public void WaypointsPickEverySpeedOfTheDifficultysRange()
+	{
+		Race("Fácil");
+		Transform waypoint = GameObject.Find("Waypoint1").transform;
+		var speeds = new System.Collections.Generic.SortedSet<float>();
+		for (int i = 0; i < 70; i++)
+		{
+			Ai(1).transform.position = waypoint.position;
+			Frames(1);
+			speeds.Add(Ai(1).GetComponent<carIA2>().velNextWay);
+			Place(Ai(1), 0, 0);
+			Frames(1);
+		}
+		Assert.Equal(new float[] { 15, 16, 17, 18, 19, 20 }, speeds);
+	}
+
+	[Fact]
 	public void AiTakesAndUsesPowerUpsAndIsStunnedOrShielded()
 	{
 		Race();

@@ -66,7 +66,7 @@ public class DirectionalWaypoint : MonoBehaviour {
             }
 
             // gera a velocidade e configura o próximo waypoint
-            int v = Random.Range(minVel, maxVel);
+            int v = Random.Range(minVel, maxVel + 1);
             sc.velNextWay = v;
             next = possibleWaypoints[r];
             sc.activeWaypoint = next;
